@@ -134,10 +134,11 @@ namespace Dot.StreamObject
 		/// </summary>
 		public void RetrieveEntity(EntityObject objEntity)
 		{
-			EntityObject objFound = RetrieveEntity(KeyCriteria(objEntity));
+			CriteriaRetrieve objCriteria = KeyCriteria(objEntity);
+			EntityObject objFound = RetrieveEntity(objCriteria);
 			if (objFound != null)
 			{
-				foreach (AttributeMapping objMapping in AttributeMapping.Of(objEntity.GetType()))
+				foreach (AttributeMapping objMapping in objCriteria.Mappings)
 				{
 					objMapping.Property.SetValue(objEntity, objMapping.Property.GetValue(objFound, null), null);
 				}

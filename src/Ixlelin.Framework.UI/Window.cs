@@ -12,19 +12,13 @@ namespace Ixlelin.Framework.UI
 	/// The screen's page: one form with its status fields, panel tabs, exceptions, toolbar, lookup,
 	/// forms and grid. Every button posts through ZZPost, which sets the event fields.
 	/// </summary>
-	public class Window
+	public class Window : BLogic
 	{
 		private static string[] EVENT_KEYS = { "ZZEventArgs", "ZZEventStatus", "ZZEventStage", "ZZEventOpts" };
-		private StreamContext _Trans;
-		public StreamContext Trans { get { return _Trans; } set { _Trans = value; } }
-		private string _ZZLiveBlock = "";
-		public string ZZLiveBlock { get { return _ZZLiveBlock; } set { _ZZLiveBlock = value; } }
 		private string _LOGON_LANG = "";
 		public string LOGON_LANG { get { return _LOGON_LANG; } set { _LOGON_LANG = value; } }
 		private string _DbName = "";
 		public string DbName { get { return _DbName; } set { _DbName = value; } }
-		private string _UID_CODE = "";
-		public string UID_CODE { get { return _UID_CODE; } set { _UID_CODE = value; } }
 		private string _Template = "";
 		public string Template { get { return _Template; } set { _Template = value; } }
 		private string _VIEW_STATUS_CODE = "";
@@ -96,7 +90,7 @@ namespace Ixlelin.Framework.UI
 			objTextWriter.RenderBeginTag(HtmlTextWriterTag.Html);
 			objTextWriter.RenderBeginTag(HtmlTextWriterTag.Head);
 			objTextWriter.RenderBeginTag(HtmlTextWriterTag.Title);
-			objTextWriter.WriteEncodedText(_UID_CODE);
+			objTextWriter.WriteEncodedText(UID_CODE);
 			objTextWriter.RenderEndTag();
 			objTextWriter.Write("<script>function ZZPost(a,s,g,o){var f=document.forms[0];f.ZZEventArgs.value=a;f.ZZEventStatus.value=s;f.ZZEventStage.value=g;f.ZZEventOpts.value=o;f.submit();}</script>");
 			objTextWriter.RenderEndTag();
