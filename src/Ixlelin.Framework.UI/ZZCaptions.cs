@@ -1,5 +1,4 @@
 using Dot.StreamObject;
-using Ixlelin.Framework.Business;
 
 namespace Ixlelin.Framework.UI
 {
