@@ -65,7 +65,7 @@ namespace Ixlelin.UserPanel
 		#region Verify
 		public UID02111AE Verify(UID02111AE _Entity)
 		{
-			_Entity.UOM_CODE = _Entity.UOM_CODE.Trim();
+			_Entity.UOM_CODE = (_Entity.UOM_CODE ?? "").Trim();
 
 			if (Util.IsNullOrEmpty(_Entity.UOM_CODE))
 			{
@@ -154,9 +154,8 @@ namespace Ixlelin.UserPanel
 
 			QueryRows objQueryRows = new QueryRows(Trans);
 			objQueryRows.CommandText = objSQL.SQLStatement;
-			// The reader is capped at 10 rows, whatever Restrict was set to above, so no more than
-			// 10 rows reach the Wxf.
-			objQueryRows.Top = 10;
+			// The reader reads as many rows as Restrict asked for, the page and the extra row.
+			objQueryRows.Top = objEventArgs.Top + 1;
 			objQueryRows.Open();
 			#region Wxf
 			Wxf objWxf = new Wxf();

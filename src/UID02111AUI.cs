@@ -277,8 +277,9 @@ namespace Ixlelin.UserPanel
             catch (Exception ex)
             {
                 ZZTrace.Error(ZFILE_NAME, ex);
-                // Any other exception is logged but not shown on the view. Rollback failures here
+                // Any other exception is logged and shown on the view. Rollback failures here
                 // are swallowed.
+                _UID02111AV.Exceptions.Add(new LogisticException("UID02111A", ex.Message, ""));
                 try { Trans.RollBack(); }
                 catch (Exception) { }
             }

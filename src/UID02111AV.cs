@@ -170,7 +170,7 @@ public void OnInit(HttpContext objHttpContext)
 		{
 			_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE,"lbl_ZZLOOKUP_ANY_COLUMN"));
 			_WebOption.STATUS_CODE = "HIDDEN";
-			_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
+			_WebOption.VIEW_STATUS_CODE = "HIDDEN";
 		;
 		}
 		_WebOption.Add("UOMTBLM.UOM_CODE", _Captions.Caption(UID_CODE,"lbl_UOM_CODE"));

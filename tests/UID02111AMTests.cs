@@ -122,10 +122,11 @@ namespace Ixlelin.UserPanel.Tests
 		}
 
 		[Fact]
-		public void AddNew_refuses_a_missing_name_and_an_existing_code()
+		public void AddNew_refuses_a_missing_name_or_code_and_an_existing_code()
 		{
 			Assert.Equal("UOM_NAME01 DataMiss", Errors(Run("ADMIN", objModel => objModel.AddNew(Entity("G", "")))));
 			Assert.Equal("UOM_CODE DataExist KG", Errors(Run("ADMIN", objModel => objModel.AddNew(Entity("KG", "Kilo")))));
+			Assert.Equal("UOM_CODE DataMiss", Errors(Run("ADMIN", objModel => objModel.AddNew(Entity(null, "Gram")))));
 			Assert.Equal("3|Kilogram", TestDb.Sql("SELECT (SELECT count(*) FROM UOMTBLM) || '|' || UOM_NAME01 FROM UOMTBLM WHERE UOM_CODE = @p0", "KG"));
 		}
 
@@ -162,15 +163,15 @@ namespace Ixlelin.UserPanel.Tests
 		}
 
 		[Fact]
-		public void Search_lists_at_most_ten_filtered_rows_with_their_keys()
+		public void Search_lists_the_page_and_one_more_filtered_rows_with_their_keys()
 		{
 			for (int i = 10; i < 22; i++)
 			{
 				TestDb.Unit("U" + i, "Unit " + i, "", 0);
 			}
 			XEventArgs objEventArgs = new XEventArgs();
-			objEventArgs.Top = 20;
-			Assert.Equal(10, Run("ADMIN", objModel => objModel.Search(objEventArgs, new UID02111AE())).Wxf.Rows.Count);
+			objEventArgs.Top = 12;
+			Assert.Equal(13, Run("ADMIN", objModel => objModel.Search(objEventArgs, new UID02111AE())).Wxf.Rows.Count);
 			objEventArgs.Data["T1"] = "UOMTBLM.UOM_NAME01";
 			objEventArgs.Data["V1"] = "Kilo";
 			UID02111AE objEntity = Run("ADMIN", objModel => objModel.Search(objEventArgs, new UID02111AE()));

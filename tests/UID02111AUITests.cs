@@ -116,6 +116,10 @@ namespace Ixlelin.UserPanel.Tests
 			cHtml = Page(cSave + "G&Txt_UOMTBLM_UOM_NAME01=Gram");
 			Assert.Equal("VIEW", Field(cHtml, "ZZVIEW_STATUS_CODE"));
 			Assert.Equal("Gram|ADMIN", TestDb.Sql("SELECT UOM_NAME01 || '|' || ZADD_USER FROM UOMTBLM WHERE UOM_CODE = @p0", "G"));
+			TestDb.Sql("CREATE TRIGGER UOMTBLM_FULL BEFORE INSERT ON UOMTBLM BEGIN SELECT RAISE(ABORT, 'UOMTBLM is full'); END");
+			cHtml = Page(cSave + "T&Txt_UOMTBLM_UOM_NAME01=Tonne");
+			Assert.Contains("UOMTBLM is full", cHtml);
+			Assert.Equal("ADDNEW", Field(cHtml, "ZZVIEW_STATUS_CODE"));
 		}
 
 		[Fact]

@@ -15,8 +15,6 @@ namespace Ixlelin.Framework.UI
 		public string STATUS_CODE { get { return _STATUS_CODE; } set { _STATUS_CODE = value; } }
 		private string _VIEW_STATUS_CODE = "";
 		public string VIEW_STATUS_CODE { get { return _VIEW_STATUS_CODE; } set { _VIEW_STATUS_CODE = value; } }
-		private string _VIEW_STAGEU_CODE = "";
-		public string VIEW_STAGEU_CODE { get { return _VIEW_STAGEU_CODE; } set { _VIEW_STAGEU_CODE = value; } }
 		private List<KeyValuePair<string, string>> _Items = new List<KeyValuePair<string, string>>();
 		private string _Text = "";
 		public string Text { get { return _Text == "" && _Items.Count > 0 ? _Items[0].Key : _Text; } set { _Text = value; } }
