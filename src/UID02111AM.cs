@@ -138,10 +138,10 @@ namespace Ixlelin.UserPanel
 			// One extra row beyond the page size is requested, so the caller can tell whether more
 			// rows exist past the current page.
 			objQuery.Restrict = objEventArgs.Top + 1;
-			objQuery .Process("QID02111A");
+			objQuery.Process("QID02111A");
 
 			#region SearchCondition
-			ZZQLite objSQL = (ZZQLite)objQuery.oZZQLite;
+			ZZQLite objSQL = objQuery.oZZQLite;
 			//条件1
 			objSQL.AddXWhereClause("", objEventArgs.Data["T1"], objEventArgs.Data["V1"]);
 			//条件2
@@ -161,10 +161,8 @@ namespace Ixlelin.UserPanel
 			Wxf objWxf = new Wxf();
 			objWxf.XDeclareStart();
 
-			AttributeMapping objAttrMapping;
-			foreach (AttributeMapping _objAttrMapping in objSQL.AttributeMappings)
+			foreach (AttributeMapping objAttrMapping in objSQL.AttributeMappings)
 			{
-				objAttrMapping = _objAttrMapping;
 				objWxf.XDeclare(objAttrMapping);
 			}
 			objWxf.XDeclareFinal();
@@ -179,9 +177,8 @@ namespace Ixlelin.UserPanel
 				objKeyData = String.Empty;
 				objWxf.AddNew();
 				k = 0;
-				foreach (AttributeMapping _objAttrMapping in objSQL.AttributeMappings)
+				foreach (AttributeMapping objAttrMapping in objSQL.AttributeMappings)
 				{
-					objAttrMapping = _objAttrMapping;
 					// Column values are read by position, so the order of AttributeMappings must
 					// match the column order of the generated SELECT.
 					objValue = objQueryRows[k];
@@ -213,7 +210,7 @@ namespace Ixlelin.UserPanel
 
 			return _Entity;
 		}
-		#endregion Search_SelList
+		#endregion Search
 
 		#region Retrieve
 		/// <summary>
@@ -389,7 +386,7 @@ namespace Ixlelin.UserPanel
 			else
 			{
 				//entity
-				UOMTBLMEntity objUOMTBLMEntity = (UOMTBLMEntity)objEntities[0];
+				UOMTBLMEntity objUOMTBLMEntity = objEntities[0];
 				
 				ZZTrace.IXLELIN_DEBUG_LOG = true;
 				
