@@ -443,8 +443,6 @@ namespace Ixlelin.UserPanel
 			//Duplicate_Primaykey check
 			#region AddNewProcess
 			UOMTBLMEntity objEntity = new UOMTBLMEntity();
-			ZZHDKeyLib objHDKeyLib = new ZZHDKeyLib();
-			objHDKeyLib.Trans = Trans;
 
 			//UOM_CODE
 			objEntity.UOM_CODE = _Entity.UOM_CODE;

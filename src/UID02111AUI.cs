@@ -299,9 +299,6 @@ namespace Ixlelin.UserPanel
             // arguments and logon id below are taken from it.
             _UID02111AV.OnInit(objHttpContext);
 
-            // Get browser parameters 
-            this.DbName = _UID02111AV.DbName;
-
             // Transfer parameters to variables 
             this.DbName = _UID02111AV.DbName;
             this.ZZEventArgs = _UID02111AV.ZZEventArgs;

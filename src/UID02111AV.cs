@@ -171,7 +171,6 @@ public void OnInit(HttpContext objHttpContext)
 			_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE,"lbl_ZZLOOKUP_ANY_COLUMN"));
 			_WebOption.STATUS_CODE = "HIDDEN";
 			_WebOption.VIEW_STATUS_CODE = "HIDDEN";
-		;
 		}
 		_WebOption.Add("UOMTBLM.UOM_CODE", _Captions.Caption(UID_CODE,"lbl_UOM_CODE"));
 		_WebOption.Add("UOMTBLM.UOM_NAME01", _Captions.Caption(UID_CODE,"lbl_UOM_NAME01"));
@@ -180,10 +179,6 @@ public void OnInit(HttpContext objHttpContext)
 		_WebLookup.DbName = DbName;
 		_WebLookup.XWebOption = _WebOption;
 		oWindow.AddLookUp(_WebLookup);
-
-	XOption objOption = new XOption();
-	objOption.UID_CODE = UID_CODE;
-	objOption.Trans = this.Trans;
 
 	XDepend objDepend = new XDepend();
 	objDepend.UID_CODE = UID_CODE;
@@ -349,7 +344,6 @@ public void OnInit(HttpContext objHttpContext)
 			// The screen's own id is shown as the XUID caption text.
 			objUOMTBLM_XUID_CODE.Text = UID_CODE;
 			oXForm.AuthObject(objUOMTBLM_XUID_CODE);
-		_Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 		// Dependencies are attached after every field, including the user-defined ones, has been
 		// added to the form.
 		objDepend.Process();
@@ -455,7 +449,6 @@ public void OnInit(HttpContext objHttpContext)
 		    	{
 		    		_WebCellsPanel.AddXWhereClause("",_WebOption.Text,_WebLookup.Text);
 		    	}
-			;
 			}
 		}
 		// Process runs after all where clauses are added, so the search applies to the rows

@@ -15,11 +15,4 @@ namespace Ixlelin.Framework.Resources
 			_PK_COLUMN_BIT = Trans.PrimaryKeys(cTableName).Contains(cColumnName);
 		}
 	}
-
-	/// <summary>
-	/// The key library that a screen's business logic is handed with its StreamContext.
-	/// </summary>
-	public class ZZHDKeyLib : BLogic
-	{
-	}
 }

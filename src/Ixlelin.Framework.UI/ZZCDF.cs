@@ -31,11 +31,4 @@ namespace Ixlelin.Framework.UI
 			_Depends = Trans.Query("SELECT * FROM ZZDEPEND WHERE UID_CODE = @p0", UID_CODE);
 		}
 	}
-
-	/// <summary>
-	/// The screen's options, handed its StreamContext with the screen.
-	/// </summary>
-	public class XOption : BLogic
-	{
-	}
 }
