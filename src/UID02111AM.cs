@@ -656,7 +656,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Hook for custom actions, and it currently returns the entity unchanged.
 		/// </summary>
-		public UID02111AE UserDefine(XEventArgs cMethod, UID02111AE _Entity)
+		public UID02111AE UserDefine(XEventArgs objEventArgs, UID02111AE _Entity)
 		{
 			return _Entity;
 		}
